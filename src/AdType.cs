@@ -1,0 +1,1 @@
+public enum AdType { AD_BAIDU, AD_GDT, AD_ADMOB, AD_CHARTBOOST }

@@ -1,0 +1,1 @@
+public enum BannerAlign { BOTTOM_Y_0, BOTTOM_Y_15 }

@@ -1,0 +1,7 @@
+// Stand-in for Play Games' AndroidClient.
+namespace GooglePlayGames.Android
+{
+    public class AndroidClient
+    {
+    }
+}

@@ -1,0 +1,11 @@
+// Stand-in for UnityEngine.UI.Image.
+namespace UnityEngine.UI
+{
+    public class Image : Component
+    {
+        public Sprite sprite;
+        public Color color = Color.white;
+        public float fillAmount = 1f;
+        public RectTransform rectTransform { get { return gameObject.transform; } }
+    }
+}

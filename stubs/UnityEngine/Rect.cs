@@ -1,0 +1,8 @@
+// Stand-in for UnityEngine.Rect.
+namespace UnityEngine
+{
+    public struct Rect
+    {
+        public float width, height;
+    }
+}

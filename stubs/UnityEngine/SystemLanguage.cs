@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.SystemLanguage.
+namespace UnityEngine
+{
+    public enum SystemLanguage
+    {
+        Chinese,
+        English
+    }
+}
