@@ -13,9 +13,7 @@ public class JobTests : SceneTest
     {
         Run("BtnStartGame");
         PlayerPrefs.SetInt("GameGuide", 3);
-        for (int frame = 0; frame < 720 && !GameGlobal.GetInstance().GameOver; frame++)
-            Engine.Frame(Program.FrameTime);
-        Assert.True(GameGlobal.GetInstance().GameOver);
+        PlayUntilCrash();
     }
 
     void CrashWithFullBar()
@@ -46,19 +44,11 @@ public class JobTests : SceneTest
         Assert.Equal("Sprites/icon/quguanggao", ui.AdButton.image.sprite.name);
         Color colour = ui.bgL.color;
         int[,] table = GameGlobal.GetInstance().background_RGB;
-        Assert.Contains(Enumerable(7), i => Math.Abs(table[i, 0] / 255f - colour.r) < 1e-4 && Math.Abs(table[i, 2] / 255f - colour.b) < 1e-4);
+        Assert.Contains(System.Linq.Enumerable.Range(0, 7), i => Math.Abs(table[i, 0] / 255f - colour.r) < 1e-4 && Math.Abs(table[i, 2] / 255f - colour.b) < 1e-4);
         Assert.Equal(new[] { "defaultBanner" }, admob.Admob.Instance().banners);
         Assert.False(MusicBackground.Instance.music.isPlaying);
         Run("BtnLeaderboards");
         Assert.Contains("LEADERBOARD_ID_LEFTRIGHT 7", output.ToString());
-    }
-
-    static int[] Enumerable(int count)
-    {
-        int[] values = new int[count];
-        for (int i = 0; i < count; i++)
-            values[i] = i;
-        return values;
     }
 
     [Fact]
@@ -69,7 +59,7 @@ public class JobTests : SceneTest
         Run("BtnGameMode");
         Assert.Equal(1, Pref("GameMode"));
         Assert.Equal("9", ui.BestScoreText.text);
-        Assert.Equal("Sprites/en/GameMode1", Sprite(ui.ModeSprites.transform));
+        Assert.Equal("Sprites/en/GameMode1", ui.ModeSprites.GetComponent<UnityEngine.UI.Image>().sprite.name);
         Run("BtnStartGame", "BtnGameMode");
         Assert.Equal(1, Pref("GameMode"));
     }
@@ -226,16 +216,18 @@ public class JobTests : SceneTest
     [Fact]
     public void GameOverAds()
     {
+        UnityEngine.Random.InitState(2);
         Start();
         Run("wait 0.1");
         GameGlobal.GetInstance().Count_Inter = 5;
         Crash();
-        Run("wait 0.3", "LoadingActive", "wait 0.1");
-        Assert.Contains("shows an interstitial", output.ToString());
+        Run("LoadingActive", "wait 0.35");
+        Assert.Contains("Chartboost shows an interstitial", output.ToString());
+        Assert.False(ui.Loading.activeSelf);
         Assert.Equal(1, GameGlobal.GetInstance().Count_Inter);
         GameGlobal.GetInstance().Count_Video = 5;
         Run("BtnRetry");
-        Play(12f, false);
+        PlayUntilCrash();
         Run("wait 0.3");
         Assert.True(ui.VideoButton.transform.parent.gameObject.activeSelf);
     }

@@ -34,11 +34,6 @@ public abstract class SceneTest
         Assert.DoesNotContain("error: ", output.ToString());
     }
 
-    protected static string Sprite(Component component)
-    {
-        return component.GetComponent<UnityEngine.UI.Image>().sprite.name;
-    }
-
     protected int Pref(string key)
     {
         return PlayerPrefs.GetInt(key);
@@ -60,8 +55,8 @@ public abstract class SceneTest
         Transform obstacles = GameObject.Find("ObstacleObj").transform;
         for (int frame = 0; frame < seconds * 60; frame++)
         {
-            foreach (PlayerController role in jump ? Roles() : new System.Collections.Generic.List<PlayerController>())
-                for (int i = 0; i < obstacles.childCount; i++)
+            for (int i = 0; i < obstacles.childCount && jump; i++)
+                foreach (PlayerController role in Roles())
                 {
                     Vector3 offset = obstacles.GetChild(i).position - role.ground;
                     float lane = leftRight ? offset.x : offset.y, ahead = leftRight ? offset.y : offset.x;
@@ -70,5 +65,13 @@ public abstract class SceneTest
                 }
             Engine.Frame(Program.FrameTime);
         }
+    }
+
+    // Runs frames without taps until an obstacle ends the round.
+    protected void PlayUntilCrash()
+    {
+        for (int frame = 0; frame < 720 && !GameGlobal.GetInstance().GameOver; frame++)
+            Engine.Frame(Program.FrameTime);
+        Assert.True(GameGlobal.GetInstance().GameOver);
     }
 }
