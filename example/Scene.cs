@@ -132,7 +132,6 @@ public static class Scene
         MusicBackground music = Add<MusicBackground>("MusicBackground", scene);
         music.music = music.gameObject.AddComponent<AudioSource>();
         music.music.clip = Resources.Load<AudioClip>("Sounds/Music");
-        music.music.loop = true;
         music.sound = music.gameObject.AddComponent<AudioSource>();
         music.sounds = new AudioClip[5];
         for (int i = 0; i < music.sounds.Length; i++)

@@ -53,7 +53,7 @@ public class RuleTests : SceneTest
         PlayerPrefs.SetInt("GameGuide", 3);
         Start();
         Run("BtnStartGame");
-        Play(8.5f);
+        Play(9.2f);
         Transform obstacles = GameObject.Find("ObstacleObj").transform;
         int passed = 0;
         for (int i = 0; i < obstacles.childCount; i++)

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Vector2; its arithmetic goes through Vector3.
+// Stand-in for UnityEngine.Vector2; its maths goes through Vector3.
 namespace UnityEngine
 {
     public struct Vector2
@@ -13,11 +13,6 @@ namespace UnityEngine
 
         public float magnitude { get { return ((Vector3)this).magnitude; } }
         public Vector2 normalized { get { return ((Vector3)this).normalized; } }
-
-        public static Vector2 operator +(Vector2 a, Vector2 b) { return (Vector3)a + (Vector3)b; }
-        public static Vector2 operator -(Vector2 a, Vector2 b) { return (Vector3)a - (Vector3)b; }
         public static Vector2 operator *(Vector2 a, float d) { return (Vector3)a * d; }
-        public static Vector2 operator /(Vector2 a, float d) { return (Vector3)a / d; }
-        public override string ToString() { return ((Vector3)this).ToString(); }
     }
 }
