@@ -274,12 +274,17 @@ public class JobTests : SceneTest
     }
 
     [Fact]
-    public void RateAndShare()
+    public void Rate()
     {
         Start();
         Run("BtnGameComments");
         Assert.Equal(StorePage, Application.lastURL);
-        Application.lastURL = null;
+    }
+
+    [Fact]
+    public void Share()
+    {
+        Start();
         Run("BtnGameShare");
         Assert.Equal(StorePage, Application.lastURL);
     }
