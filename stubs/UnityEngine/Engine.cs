@@ -57,7 +57,6 @@ namespace UnityEngine
             foreach (var coroutine in coroutines.ToArray())
                 if (coroutine.owner && coroutine.owner.gameObject.activeInHierarchy && !coroutine.routine.MoveNext())
                     coroutines.Remove(coroutine);
-            Input.down = false;
 
             foreach (Object obj in destroys.ToArray())
                 if (obj is GameObject gameObject)
