@@ -122,16 +122,15 @@ public class AdsManager {
     public void bannerActiveCheck(BannerAlign by)
     {
         if (!bannerActive) {
-            if (DateTime.Now.Subtract(bannerStartTime).Seconds > WAI_BANNER_TIME) {
+            if (DateTime.Now.Subtract(bannerStartTime).TotalSeconds > WAI_BANNER_TIME) {
                 bannerActive = true;
-                showADBanner();
+                showADBanner(by);
             }
         }
     }
 
-    public void showADBanner()
+    public void showADBanner(BannerAlign by = BannerAlign.BOTTOM_Y_0)
     {
-        BannerAlign by = BannerAlign.BOTTOM_Y_0;
         if (ad_removed && !backdoorOpen) {
             return;
         }
@@ -143,7 +142,7 @@ public class AdsManager {
             y_offset = -15;     // up 15 pix
         }
         // The name defaultBanner must match the one removeADBanner removes.
-        admob.Admob.Instance().showBannerRelative(admob.AdSize.Banner, admob.AdPosition.BOTTOM_CENTER, 0, "defaultBanner");
+        admob.Admob.Instance().showBannerRelative(admob.AdSize.Banner, admob.AdPosition.BOTTOM_CENTER, y_offset, "defaultBanner");
     }
 
     public void showADInter()
@@ -169,7 +168,7 @@ public class AdsManager {
 
     /// <summary>
     /// Weighted pick: weights 0, 65, 35, 0 give running sums 0, 65, 100, 100, and the first index
-    /// whose sum is at least rnd wins.
+    /// whose sum is above rnd wins.
     /// </summary>
     AdType genBannerCN()
     {
@@ -189,7 +188,7 @@ public class AdsManager {
         Debug.LogFormat("banner rand ad = {0} val_add = {1}", rnd, val_sum);
 
         for (int i=0; i<max_ad_num; i++) {
-            if (rnd <= val_add[i]) {
+            if (rnd < val_add[i]) {
                 Debug.LogFormat("banner gen ad type = {0}", (AdType)i);
                 return (AdType)i;
             }
@@ -230,7 +229,7 @@ public class AdsManager {
         Debug.LogFormat("inter rand ad = {0} val_add = {1}", rnd, val_sum);
 
         for (int i = 0; i < num_avail_ad; i++) {
-            if (rnd <= val_add[i] && avail_ad[i] < max_ad_num) {
+            if (rnd < val_add[i] && avail_ad[i] < max_ad_num) {
                 Debug.LogFormat("inter gen ad type = {0}", (AdType)avail_ad[i]);
                 return (AdType)avail_ad[i];
             }

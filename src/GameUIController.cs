@@ -473,7 +473,7 @@ public class GameUIController : MonoBehaviour
 			isResurrection = false;
 			
 			GameObject disableLoading = GameObject.Find("DisableLoading");
-			if(disableLoading.gameObject)
+			if(disableLoading)
 				Destroy(disableLoading);
 			
 			BackToGameAgain();

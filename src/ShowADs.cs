@@ -119,6 +119,7 @@ public class ShowADs : MonoBehaviour {
     {
         if (adAlreadyShowed) {
             Debug.Log("Video already show!");
+            return;
         }
 
         CheckAD();

@@ -164,12 +164,17 @@ public class JobTests : SceneTest
     [Fact]
     public void ReviveByVideo()
     {
+        UnityEngine.Advertisements.Advertisement.videoSeconds = 6;
         Start();
         CrashWithFullBar();
+        UnityEngine.Random.InitState(2);
         Run("BtnShowVideoADs");
+        Assert.Contains("Unity Ads shows", output.ToString());
         Assert.True(ui.Loading.activeSelf);
-        Run("wait 0.1");
+        Run("wait 5.1");
         Assert.False(ui.Loading.activeSelf);
+        Assert.True(ui.Resurrection.activeSelf);
+        Run("wait 1");
         Assert.False(ui.Resurrection.activeSelf);
         Assert.False(GameGlobal.GetInstance().GameOver);
         Assert.Equal(2, Roles().Count);
@@ -204,7 +209,7 @@ public class JobTests : SceneTest
         Run("on VideoPanel", "BtnGameOverVideo", "wait 0.1");
         Assert.Equal(18, Pref("CoinNum"));
         Assert.Equal(15, ui.VideoButton.transform.childCount);
-        Run("BtnGameOverVideo", "wait 1.8");
+        Run("BtnGameOverVideo", "ShowADVideo", "wait 1.8");
         Assert.Equal(18, Pref("CoinNum"));
         Assert.Equal("18", ui.CoinNumText.text);
         Assert.Equal(0, ui.VideoButton.transform.childCount);

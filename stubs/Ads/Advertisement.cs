@@ -1,10 +1,11 @@
-// Stand-in for Unity Ads' Advertisement: initializes and finishes every video on a later frame.
+// Stand-in for Unity Ads' Advertisement: initializes on the next frame and finishes every video once videoSeconds have run.
 namespace UnityEngine.Advertisements
 {
     public static class Advertisement
     {
         public static bool isSupported = true;
         public static bool isInitialized { get; private set; }
+        public static float videoSeconds;
 
         public static void Initialize(string gameId)
         {
@@ -19,7 +20,18 @@ namespace UnityEngine.Advertisements
         public static void Show(string zone, ShowOptions options)
         {
             Debug.Log("Unity Ads shows " + zone);
-            Engine.NextFrame(() => options.resultCallback(ShowResult.Finished));
+            Play(videoSeconds, options);
+        }
+
+        static void Play(float seconds, ShowOptions options)
+        {
+            Engine.NextFrame(() =>
+            {
+                if (seconds > 0)
+                    Play(seconds - Time.unscaledDeltaTime, options);
+                else
+                    options.resultCallback(ShowResult.Finished);
+            });
         }
     }
 }
