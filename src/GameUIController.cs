@@ -360,8 +360,8 @@ public class GameUIController : MonoBehaviour
 	{
 		int Role1ID = PlayerPrefs.GetInt("Role1_Using");
 		int Role2ID = PlayerPrefs.GetInt("Role2_Using");
-		Role1 = Instantiate(PrefabRole[Role1ID], role) as GameObject;
-		Role2 = Instantiate(PrefabRole[Role2ID], role) as GameObject;
+		Role1 = Instantiate(PrefabRole[Role1ID], role);
+		Role2 = Instantiate(PrefabRole[Role2ID], role);
 		Role1.transform.SetParent(role);
 		Role2.transform.SetParent(role);
 		if(GameGlobal.GetInstance().GameMode > 0)
@@ -380,8 +380,8 @@ public class GameUIController : MonoBehaviour
 			
 			// The follow objects are created after the two roles, so they are children 2 and 3 of
 			// role. ResurrectionWinPop relies on that order.
-			hadR1 = Instantiate(PrefabsMode2R1R2[0], role) as GameObject;
-			hadR2 = Instantiate(PrefabsMode2R1R2[1], role) as GameObject;
+			hadR1 = Instantiate(PrefabsMode2R1R2[0], role);
+			hadR2 = Instantiate(PrefabsMode2R1R2[1], role);
 			hadR1.transform.SetParent(role);
 			hadR2.transform.SetParent(role);
 			hadR1.GetComponent<HadFollow>().SetFollow(1, Role1);
@@ -397,8 +397,8 @@ public class GameUIController : MonoBehaviour
 			Role1.transform.Rotate(new Vector3(0,0,0));
 			Role2.transform.Rotate(new Vector3(0,0,0));
 			
-			hadR1 = Instantiate(PrefabsMode1R1R2[0], role) as GameObject;
-			hadR2 = Instantiate(PrefabsMode1R1R2[1], role) as GameObject;
+			hadR1 = Instantiate(PrefabsMode1R1R2[0], role);
+			hadR2 = Instantiate(PrefabsMode1R1R2[1], role);
 			hadR1.transform.SetParent(role);
 			hadR2.transform.SetParent(role);
 			hadR1.GetComponent<HadFollow>().SetFollow(1, Role1);
@@ -487,10 +487,9 @@ public class GameUIController : MonoBehaviour
 			PlayerPrefs.SetInt("CoinNum", coin);
 			for(int i = 0; i < 15; ++ i)
 			{
-				GameObject go = (GameObject)Instantiate(coinPrefabs, VideoButton.transform);
+				GameObject go = Instantiate(coinPrefabs, VideoButton.transform);
 				go.transform.position = VideoButton.transform.position;
-				Vector3 pos = coinImg.transform.position;
-				go.GetComponent<FlyProgress>().targetPosition = new Vector3(pos.x, pos.y, pos.z);
+				go.GetComponent<FlyProgress>().targetPosition = coinImg.transform.position;
 				go.GetComponent<FlyProgress>().popType = 1;
 				go.GetComponent<FlyProgress>().Flying();			
 			}
@@ -823,8 +822,8 @@ public class GameUIController : MonoBehaviour
 		
 		int Role1ID = PlayerPrefs.GetInt("Role1_Using");
 		int Role2ID = PlayerPrefs.GetInt("Role2_Using");
-		Role1 = Instantiate(PrefabRole[Role1ID], role) as GameObject;
-		Role2 = Instantiate(PrefabRole[Role2ID], role) as GameObject;	
+		Role1 = Instantiate(PrefabRole[Role1ID], role);
+		Role2 = Instantiate(PrefabRole[Role2ID], role);	
 		Role1.transform.SetParent(role);
 		Role2.transform.SetParent(role);
 		
