@@ -27,10 +27,10 @@ public class FlyProgress : MonoBehaviour
         {
             if (foregroundImage != null)
             {
-                Color ttt = foregroundImage.color;
-                float tt = 1f + value / 200f;
-                foregroundImage.rectTransform.localScale = new Vector3(tt, tt, tt);
-                foregroundImage.color = new Color(ttt.r, ttt.g, ttt.b, ((float)value / 100));
+                Color color = foregroundImage.color;
+                float scale = 1f + value / 200f;
+                foregroundImage.rectTransform.localScale = new Vector3(scale, scale, scale);
+                foregroundImage.color = new Color(color.r, color.g, color.b, ((float)value / 100));
             }
         }
     }
@@ -51,18 +51,18 @@ public class FlyProgress : MonoBehaviour
     /// </summary>
     public void Flying()
     {
-        Hashtable tmp = new Hashtable();
+        Hashtable args = new Hashtable();
         int startVal = Value;
 
         int toVal = 100;
-        tmp.Add("from", startVal);
-        tmp.Add("to", toVal);
-        tmp.Add("time", Random.Range(0.4f, 0.6f));
-        tmp.Add("onupdate", "TweenedSomeValue");
-        tmp.Add("onComplete", "OnFullFlying");
-        tmp.Add("onCompleteTarget", gameObject);
+        args.Add("from", startVal);
+        args.Add("to", toVal);
+        args.Add("time", Random.Range(0.4f, 0.6f));
+        args.Add("onupdate", "TweenedSomeValue");
+        args.Add("onComplete", "OnFullFlying");
+        args.Add("onCompleteTarget", gameObject);
 
-        iTween.ValueTo(gameObject, tmp);
+        iTween.ValueTo(gameObject, args);
     }
 
     public void TweenedSomeValue(int val)
@@ -72,13 +72,12 @@ public class FlyProgress : MonoBehaviour
 
     public void OnFullFlying()
     {
-        float width = gameObject.GetComponent<RectTransform>().rect.width;
-        width = 0.1f;
+        float width = 0.1f;
         // The pop lands within ±0.05 sideways and 0.3 * popType up, so popType 2 rises 0.6 units.
         float x1 = Random.Range(-0.5f * width, 0.5f * width);
         float y1 = Random.Range(-0.5f * width, 0.5f * width);
         Vector3 tmpPos = gameObject.transform.position;
-        Vector3 nextPos = new Vector3(tmpPos.x + x1, tmpPos.y + width * 3 * (float)popType + y1, tmpPos.z);
+        Vector3 nextPos = new Vector3(tmpPos.x + x1, tmpPos.y + width * 3 * popType + y1, tmpPos.z);
         iTween.MoveTo(gameObject, iTween.Hash("position", nextPos, "time", 0.5f,
             "easetype", iTween.EaseType.easeOutBack, "onComplete", "OnPopComplete", "onCompleteTarget", gameObject));
 

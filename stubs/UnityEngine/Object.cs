@@ -28,7 +28,6 @@ namespace UnityEngine
             copy.transform.position = original.transform.position;
             copy.transform.localScale = original.transform.localScale;
             copy.transform.eulerAngles = original.transform.eulerAngles;
-            copy.transform.rect = original.transform.rect;
             foreach (Component component in original.components)
             {
                 if (component is Transform)

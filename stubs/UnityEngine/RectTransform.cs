@@ -1,8 +1,7 @@
-// Stand-in for UnityEngine.RectTransform: every object's transform here, with its rectangle.
+// Stand-in for UnityEngine.RectTransform: every object's transform here.
 namespace UnityEngine
 {
     public class RectTransform : Transform
     {
-        public Rect rect;
     }
 }
