@@ -12,7 +12,7 @@ public class AdsManager {
 
     public bool bannerActive { get; private set; }
 
-    public const int WAI_BANNER_TIME = 5;
+    public const int WAIT_BANNER_TIME = 5;
     public bool ad_removed { get; private set; }
     public bool ad_inter_enable = false;
     public bool backdoorOpen = false;   // open ads even if they should not shoew  (such as ad removed)
@@ -49,7 +49,7 @@ public class AdsManager {
             Debug.Log("ad_removed false");
         } else {
             Debug.LogFormat("ad_removed={0}", PlayerPrefs.GetInt("AdRemoved"));
-            ad_removed = PlayerPrefs.GetInt("AdRemoved") > 0 ? true : false;
+            ad_removed = PlayerPrefs.GetInt("AdRemoved") > 0;
         }
 
         banner_enable = BAIDU_ENABLE | ADMOB_ENABLE | GDT_ENABLE;
@@ -122,7 +122,7 @@ public class AdsManager {
     public void bannerActiveCheck(BannerAlign by)
     {
         if (!bannerActive) {
-            if (DateTime.Now.Subtract(bannerStartTime).TotalSeconds > WAI_BANNER_TIME) {
+            if (DateTime.Now.Subtract(bannerStartTime).TotalSeconds > WAIT_BANNER_TIME) {
                 bannerActive = true;
                 showADBanner(by);
             }
@@ -246,16 +246,16 @@ public class AdsManager {
             case AdType.AD_GDT:
             return false;
             case AdType.AD_ADMOB:
-            return admob.Admob.Instance().isInterstitialReady() ? true : false;
+            return admob.Admob.Instance().isInterstitialReady();
             case AdType.AD_CHARTBOOST:
-            return ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.HomeScreen) ? true : false;
+            return ChartboostSDK.Chartboost.hasInterstitial(ChartboostSDK.CBLocation.HomeScreen);
         }
         return false;
     }
     public bool IsInterReady()
     {
         for (int i=0; i<4; i++) {
-            if (interReady((AdType)i) == true) {
+            if (interReady((AdType)i)) {
                 return true;
             }
         }
