@@ -13,7 +13,6 @@ public class AdRemoveControler : MonoBehaviour
     /// </summary>
     public void BtnMain()
     {
-        GetComponent<AdRemoveControler>().gameObject.SetActive(false);
-        return;
+        gameObject.SetActive(false);
     }
 }
